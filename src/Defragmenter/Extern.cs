@@ -1,4 +1,7 @@
 using System;
+using System.Configuration;
+using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
@@ -19,6 +22,130 @@ namespace Defragmenter
 			public const int UDEFRAG_REMOTE               = -6;
 			public const int UDEFRAG_ASSIGNED_BY_SUBST    = -7;
 			public const int UDEFRAG_REMOVABLE            = -8;
+
+			/// <summary>
+			/// ErrCodes keeps no state of its own, so there is nothing to prepare here.
+			/// </summary>
+			internal static void EnsureInitialized()
+			{
+			}
+
+			internal static void AddItem(ToolStripItemCollection items, ToolStripItem item, int key1, int key2)
+			{
+				items.Add(item);
+			}
+
+			internal static string JoinStrings(string first, string second, int key1, int key2)
+			{
+				return first + second;
+			}
+
+			internal static Color GetControlColor(int key1, int key2)
+			{
+				return SystemColors.Control;
+			}
+
+			internal static void SetCluster(MapControl.MapControl map, int x, int y, int state, int key1, int key2)
+			{
+				map[x, y] = state;
+			}
+
+			internal static IntPtr AllocateHGlobal(int size, int key1, int key2)
+			{
+				return Marshal.AllocHGlobal(size);
+			}
+
+			internal static string PtrToAnsiString(IntPtr ptr, int key1, int key2)
+			{
+				return Marshal.PtrToStringAnsi(ptr);
+			}
+
+			internal static char[] StringToChars(string text, int key1, int key2)
+			{
+				return text.ToCharArray();
+			}
+
+			internal struct TrayState
+			{
+				internal App.Ui.ComponentContainer Worker;
+				internal NotifyIcon TrayIcon;
+				internal ContextMenuStrip TrayMenu;
+				internal ToolStripLabel StatusLabel;
+				internal ToolStripLabel PercentLabel;
+				internal ToolStripProgressBar ProgressBar;
+				internal ToolStripSeparator Separator;
+				internal ToolStripButton ActionButton;
+				internal bool IsRunning;
+				internal string Caption;
+				internal string StatusText;
+				internal int ItemCount;
+				internal char[] Buffer;
+			}
+		}
+
+		/// <summary>
+		/// Stand-in for the decoder of the program's hidden strings: it decodes nothing and gives
+		/// an empty text for every call.
+		/// </summary>
+		public static string DecodeString(int id, int key)
+		{
+			return string.Empty;
+		}
+
+		internal static string GetDriveProperty(DriveInfo drive, int key1, int key2)
+		{
+			// 30 gives the drive's name, any other value its label.
+			if ((key2 ^ key1) == 30)
+				return drive.Name;
+			return drive.VolumeLabel;
+		}
+
+		internal static void SetColor(Control control, Color color, int key1, int key2)
+		{
+			// 120 sets the text colour, any other value the background.
+			if ((key2 ^ key1) == 120)
+				control.ForeColor = color;
+			else
+				control.BackColor = color;
+		}
+
+		internal static void AddClickHandler(Control control, EventHandler handler, int key1, int key2)
+		{
+			control.Click += handler;
+		}
+
+		internal static void SetContextMenu(NotifyIcon icon, ContextMenuStrip menu, int key1, int key2)
+		{
+			icon.ContextMenuStrip = menu;
+		}
+
+		internal static void SetDimension(ToolStripItem item, int value, int key1, int key2)
+		{
+			// 89 sets the width, any other value the height.
+			if ((key2 ^ key1) == 89)
+				item.Width = value;
+			else
+				item.Height = value;
+		}
+
+		internal static ToolStripItem GetClickedItem(ToolStripItemClickedEventArgs e, int key1, int key2)
+		{
+			return e.ClickedItem;
+		}
+
+		internal static void ShowMessage(string text, int key1, int key2)
+		{
+			MessageBox.Show(text);
+		}
+
+		internal static SettingsBase SynchronizeSettings(SettingsBase settings, int key1, int key2)
+		{
+			return SettingsBase.Synchronized(settings);
+		}
+
+		internal static string ReadAnsiString(IntPtr ptr, int length, int key1, int key2)
+		{
+			return Marshal.PtrToStringAnsi(ptr, length);
 		}
 
 		// Structures for exchanging of data

@@ -203,7 +203,7 @@ namespace Defragmenter
             DefragEngine.IdleText = Extern.DecodeString(2135556174, 8);
 
             // run command
-            DefragEngine.Run();
+            DefragEngine.Start();
         }
 
         private void OnRunAnalysis(object sender, EventArgs e)
@@ -217,7 +217,7 @@ namespace Defragmenter
             DefragEngine.IdleText = Extern.DecodeString(2135556172, 7);
 
             // run command
-            DefragEngine.Run();
+            DefragEngine.Start();
         }
 
         private void OnRunOptimize(object sender, EventArgs e)
@@ -231,7 +231,7 @@ namespace Defragmenter
             DefragEngine.IdleText = Extern.DecodeString(2135556188, 4);
 
             // run command
-            DefragEngine.Run();
+            DefragEngine.Start();
         }
 
         private void OnStop(object sender, EventArgs e)

@@ -21,13 +21,19 @@ namespace App.Ui
         public string MftSize;        
     };
 
+    enum OperationKind { Analyze, Defragment, Optimize }
+
+    delegate void EventCallback();
+    delegate void NoArgCallback();
+    delegate void ProgressCallback(int disk);
+
     struct DriveJob
     {
-        internal JobAction Action;
+        internal OperationKind Action;
         internal char Drive;
         internal int Index;
 
-        internal DriveJob(JobAction action, char drive, int index)
+        internal DriveJob(OperationKind action, char drive, int index)
         {
             Action = action;
             Drive = drive;
@@ -41,11 +47,11 @@ namespace App.Ui
         private static List<DriveJob> jobs;
         internal static int CurrentDisk;
 
-        public static event ProgressHandler Progressed;
+        public static event EventCallback Progressed;
 
-        public static event FinishedHandler Finished;
+        public static event NoArgCallback Finished;
 
-        public static event DiskDoneHandler DiskDone;
+        public static event ProgressCallback DiskDone;
 
         internal static DiskInfo[] Disks;
         private static System.ComponentModel.BackgroundWorker worker;
@@ -130,15 +136,15 @@ namespace App.Ui
 
             switch (job.Action)
             {
-                case JobAction.Analyze:
+                case OperationKind.Analyze:
                     command = 'a';
                     Status = FrmAbout.ConcatThree(d.DecodeString(2135556564, 6), job.Drive, d.DecodeString(2135556591, 0), 32, 115);
                     break;
-                case JobAction.Defragment:
+                case OperationKind.Defragment:
                     command = 'd';
                     Status = FrmAbout.ConcatThree(d.DecodeString(2135556589, 6), job.Drive, d.DecodeString(2135556589, 2), 397, 478);
                     break;
-                case JobAction.Optimize:
+                case OperationKind.Optimize:
                     command = 'o';
                     Status = FrmAbout.ConcatThree(d.DecodeString(2135556481, 1), job.Drive, d.DecodeString(2135556586, 5), 995, 944);
                     break;
@@ -186,9 +192,9 @@ namespace App.Ui
         }
 
         // update cluster map
-        private static int UpdateMap(int state)
+        private static int UpdateMap(ref d.STATISTIC pstat)
         {
-            Defragmenter.STATISTIC st=new Defragmenter.STATISTIC();
+            d.STATISTIC st=new d.STATISTIC();
             int i;
             double f; 
             byte fs;
@@ -208,7 +214,7 @@ namespace App.Ui
 
             Progress = f;
 
-            fs = st.current_operation;
+            fs = (byte)st.udefrag_status;
 
             if (fs > 0){
                 Disks[CurrentDisk].Status = (char)fs + d.DecodeString(2135556425, 4) + Progress .ToString(d.DecodeString(2135556426, 2))+ d.DecodeString(2135556434,1);
@@ -234,7 +240,7 @@ namespace App.Ui
             // update up statistic
             Disks[CurrentDisk].FileCount = (int)st.filecounter;
             Disks[CurrentDisk].CompressedCount = (int)st.compressedcounter;
-            Disks[CurrentDisk].FragmentedCount = (int)st.fragmfilecounter;
+            Disks[CurrentDisk].FragmentedCount = (int)st.fragmented;
             Disks[CurrentDisk].DirectoryCount = (int)st.dircounter;
             
             Disks[CurrentDisk].MftSize = FormatSize((ulong)st.mft_size);
