@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using App.Ui;
-using Defragmenter;
 using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
@@ -47,7 +46,11 @@ namespace Defragmenter.Tests
 		}
 
 		internal FrmAbout.AboutFormControls Controls {
-			get { return (FrmAbout.AboutFormControls)typeof(Form1).GetField("controls", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form); }
+			get { return ControlsOf(Form); }
+		}
+
+		internal static FrmAbout.AboutFormControls ControlsOf(Form1 form){
+			return (FrmAbout.AboutFormControls)typeof(Form1).GetField("controls", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
 		internal T On<T>(Func<T> read){
@@ -260,9 +263,8 @@ namespace Defragmenter.Tests
 		public void ExitUnloadsTheEngineAndClosesTheWindow(){
 			Form1 second = w.On(() => { Form1 f = new Form1(); f.Show(); return f; });
 			foreach(Form1 form in new[] { second, w.Form }){
-				w.On(() => form.Activate());
 				if(form == second)
-					w.On(() => ((FrmAbout.AboutFormControls)typeof(Form1).GetField("controls", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).closeButton.PerformClick());
+					w.On(() => MainWindow.ControlsOf(form).closeButton.PerformClick());
 				else
 					w.Press(Keys.Control | Keys.X);
 				Assert.True(form.IsDisposed || !form.Visible);
