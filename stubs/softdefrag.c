@@ -130,7 +130,7 @@ static void set_cells(int64_t from, int64_t count, char state)
 
 /*
  * Lays the items out in walk order, each in proportion to its size and at least one cell; a
- * fragmented file lies in as many pieces as it has extents (up to its cells), one free cell
+ * fragmented file lies in as many pieces as it has extents, one free cell
  * between each two.
  */
 static void place(item_t *it, int64_t *pos)
@@ -140,7 +140,6 @@ static void place(item_t *it, int64_t *pos)
 	char state = it->is_dir ? DIR_SPACE : it->compressed ? COMPRESSED_SPACE : it->extents > 1 ? FRAGM_SPACE : UNFRAGM_SPACE;
 
 	if (cells < pieces) cells = pieces;
-	if (pieces > cells) pieces = cells;
 	it->start = *pos;
 	it->cells = cells;
 	it->span = cells + pieces - 1;
