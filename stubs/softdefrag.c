@@ -245,9 +245,11 @@ int sd_dispose(void)
 	return 0;
 }
 
+/* Returns once the running job has ended, so that sd_dispose may follow at once. */
 int sd_stop(void)
 {
 	stop_requested = 1;
+	while (running) usleep(1000);
 	return 0;
 }
 

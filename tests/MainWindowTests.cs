@@ -227,8 +227,8 @@ namespace Defragmenter.Tests
 
 		[Fact]
 		public void AnEngineErrorIsShownAndUnloadsTheEngine(){
-			// drive E's folder is gone
-			File.Delete("E:\\");
+			// drive E's folder is gone, till the end of this test
+			Directory.Move("E:\\", "E gone");
 			w.Check(2);
 			w.On(() => w.Controls.startButton.PerformClick());
 			List<string> shown = new List<string>();
@@ -243,6 +243,7 @@ namespace Defragmenter.Tests
 			MainWindow.WaitFor(() => w.On(() => w.Controls.startButton.Enabled));
 			Assert.True(Extern.udefrag_get_map(IntPtr.Zero, 1) < 0);
 			DefragEngine.Initialize(DefragEngine.MapSize);
+			Directory.Move("E gone", "E:\\");
 		}
 
 		private static Form[] MessageBoxes(){
@@ -260,15 +261,36 @@ namespace Defragmenter.Tests
 		}
 
 		[Fact]
-		public void ExitUnloadsTheEngineAndClosesTheWindow(){
-			Form1 second = w.On(() => { Form1 f = new Form1(); f.Show(); return f; });
-			foreach(Form1 form in new[] { second, w.Form }){
-				if(form == second)
+		public void ExitStopsTheRunUnloadsTheEngineAndClosesTheWindow(){
+			// enough files on C that the run is still under way when the window is closed
+			Directory.CreateDirectory(Path.Combine("C:\\", "many"));
+			for(int i = 0; i < 5000; i++)
+				File.WriteAllText(Path.Combine("C:\\", "many", i.ToString()), "m");
+			foreach(string way in new[] { "close button", "title bar", "Ctrl+X" }){
+				Form1 form = way == "Ctrl+X" ? w.Form : w.On(() => { Form1 f = new Form1(); f.Show(); return f; });
+				w.On(() => {
+					foreach(ListViewItem item in MainWindow.ControlsOf(form).detailsList.Items) item.Checked = item.Index == 0;
+					MainWindow.ControlsOf(form).startButton.PerformClick();
+				});
+				Extern.STATISTIC st = new Extern.STATISTIC();
+				double percentage = 0;
+				MainWindow.WaitFor(() => Extern.udefrag_get_progress(ref st, ref percentage) == 0 && st.udefrag_status != 0);
+				if(way == "close button")
 					w.On(() => MainWindow.ControlsOf(form).closeButton.PerformClick());
+				else if(way == "title bar")
+					w.On(() => form.Close());
 				else
 					w.Press(Keys.Control | Keys.X);
+				// the run had ended, short of the last file, when the engine was unloaded
+				Extern.udefrag_get_progress(ref st, ref percentage);
+				Assert.Equal(0, st.udefrag_status);
+				Assert.True(st.filecounter < 5003);
 				Assert.True(form.IsDisposed || !form.Visible);
 				Assert.True(Extern.udefrag_get_map(IntPtr.Zero, 1) < 0);
+				if(form != w.Form){
+					MainWindow.WaitFor(() => DefragEngine.Progress == 100);
+					DefragEngine.Initialize(DefragEngine.MapSize);
+				}
 			}
 		}
 	}

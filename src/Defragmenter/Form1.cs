@@ -251,6 +251,9 @@ namespace Defragmenter
 
         private void OnFormClosed(object sender, FormClosedEventArgs e)
         {
+            if (controls.resetButton.Enabled)
+                Extern.udefrag_stop();
+
             Extern.udefrag_unload();
         }
 
@@ -302,7 +305,8 @@ namespace Defragmenter
 
         private void OnExit(object sender, EventArgs e)
         {
-            if (controls.stateFlag == -1)
+            // resetButton is on only while busy: a running job is stopped before the unload.
+            if (controls.resetButton.Enabled)
                 Extern.udefrag_stop();
 
             // Close raises FormClosed, so OnFormClosed calls udefrag_unload again on this path.

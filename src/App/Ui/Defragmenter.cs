@@ -247,6 +247,7 @@ namespace App.Ui
             // ReportProgress hands off to ProgressChanged, so Progressed subscribers run on the
             // thread that started the worker, not on the native callback's thread.
             worker.ReportProgress((int)f);        
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(array);
             return 0;        
         }
 

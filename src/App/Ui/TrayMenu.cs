@@ -148,13 +148,16 @@ namespace App.Ui
 		private void LoadDriveList(string fileName){
 			// With no resolver, external entities and DTDs in the settings file are not fetched.
 			XmlTextReader reader = new XmlTextReader(fileName);
-			reader.XmlResolver = null;
-			if(UiResources.AdvanceToElement(reader, 28, 110)){
-				// The second advance moves into the nested element whose text is the drive
-				// letters, one character per drive.
-				UiResources.AdvanceToElement(reader, 116, 7);
-				string drives = Defragmenter.FrmAbout.ReadElementText(reader, 801, 869);
-				state.Buffer = drives.ToCharArray();
+			try{
+				reader.XmlResolver = null;
+				if(UiResources.AdvanceToElement(reader, 28, 110)){
+					// The second advance moves into the nested element whose text is the drive
+					// letters, one character per drive.
+					UiResources.AdvanceToElement(reader, 116, 7);
+					string drives = Defragmenter.FrmAbout.ReadElementText(reader, 801, 869);
+					state.Buffer = drives.ToCharArray();
+				}
+			}finally{
 				reader.Close();
 			}
 		}
@@ -181,8 +184,8 @@ namespace App.Ui
 				state.StatusLabel.Text = state.Caption;
 			else
 				state.StatusLabel.Text = Defragmenter.Extern.ErrCodes.JoinStrings(Defragmenter.Extern.DecodeString(2135556266, 3), state.StatusText, 467, 413);
-			// The percent label always shows slot 0, even when several drives are queued.
-			state.PercentLabel.Text = DefragEngine.Disks[0].Status;
+			// The percent label shows the slot of the disk being processed.
+			state.PercentLabel.Text = DefragEngine.Disks[DefragEngine.CurrentDisk].Status;
 			state.ProgressBar.Value = (int)DefragEngine.Progress;
 		}
 
