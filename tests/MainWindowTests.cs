@@ -45,12 +45,12 @@ namespace Defragmenter.Tests
 			shown.WaitOne();
 		}
 
-		internal FrmAbout.AboutFormControls Controls {
+		internal FrmAbout.Form1Controls Controls {
 			get { return ControlsOf(Form); }
 		}
 
-		internal static FrmAbout.AboutFormControls ControlsOf(Form1 form){
-			return (FrmAbout.AboutFormControls)typeof(Form1).GetField("controls", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		internal static FrmAbout.Form1Controls ControlsOf(Form1 form){
+			return (FrmAbout.Form1Controls)typeof(Form1).GetField("controls", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
 		internal T On<T>(Func<T> read){
@@ -82,10 +82,10 @@ namespace Defragmenter.Tests
 			// read in the same turn of the message loop, before the run can report its end
 			Assert.Equal(new[] { false, false, false, true }, On(() => {
 				start();
-				return new[] { Controls.browseButton.Enabled, Controls.startButton.Enabled, Controls.stopButton.Enabled, Controls.resetButton.Enabled };
+				return new[] { Controls.defragButton.Enabled, Controls.analyzeButton.Enabled, Controls.optimizeButton.Enabled, Controls.stopButton.Enabled };
 			}));
-			WaitFor(() => On(() => Controls.startButton.Enabled));
-			Assert.False(On(() => Controls.resetButton.Enabled));
+			WaitFor(() => On(() => Controls.analyzeButton.Enabled));
+			Assert.False(On(() => Controls.stopButton.Enabled));
 		}
 
 		internal void Check(params int[] rows){
@@ -136,7 +136,7 @@ namespace Defragmenter.Tests
 
 		[Fact]
 		public void AnalyzeMapsTheCheckedDisk(){
-			foreach(Action start in new Action[] { () => w.Controls.startButton.PerformClick(), () => w.Press(Keys.F2) }){
+			foreach(Action start in new Action[] { () => w.Controls.analyzeButton.PerformClick(), () => w.Press(Keys.F2) }){
 				w.Check(0);
 				w.Run(start);
 				Assert.Equal(new[] { 3, 1, 0, 1 }, w.On(() => new[] { w.Controls.mapView.Files, w.Controls.mapView.Dirs, w.Controls.mapView.Compressed, w.Controls.mapView.Fragmented }));
@@ -152,7 +152,7 @@ namespace Defragmenter.Tests
 
 		[Fact]
 		public void DefragmentPutsTheFragmentedFileTogether(){
-			foreach(Action start in new Action[] { () => w.Controls.browseButton.PerformClick(), () => w.Press(Keys.F1) }){
+			foreach(Action start in new Action[] { () => w.Controls.defragButton.PerformClick(), () => w.Press(Keys.F1) }){
 				w.Check(0);
 				w.Run(start);
 				Assert.Equal(0, w.On(() => w.Controls.mapView.Fragmented));
@@ -166,7 +166,7 @@ namespace Defragmenter.Tests
 
 		[Fact]
 		public void OptimizePacksTheUsedCellsToTheStart(){
-			foreach(Action start in new Action[] { () => w.Controls.stopButton.PerformClick(), () => w.Press(Keys.F3) }){
+			foreach(Action start in new Action[] { () => w.Controls.optimizeButton.PerformClick(), () => w.Press(Keys.F3) }){
 				w.Check(0);
 				w.Run(start);
 				int[] cells = w.Cells();
@@ -177,9 +177,9 @@ namespace Defragmenter.Tests
 
 		[Fact]
 		public void StopEndsTheRunAndDropsTheQueuedDisks(){
-			foreach(Action stop in new Action[] { () => w.Controls.resetButton.PerformClick(), () => w.Press(Keys.F4) }){
+			foreach(Action stop in new Action[] { () => w.Controls.stopButton.PerformClick(), () => w.Press(Keys.F4) }){
 				w.Check(0, 1);
-				w.Run(() => { w.Controls.startButton.PerformClick(); stop(); });
+				w.Run(() => { w.Controls.analyzeButton.PerformClick(); stop(); });
 				// D's job was queued behind C's and never ran
 				Assert.Equal(0, DefragEngine.CurrentDisk);
 				Assert.All(DefragEngine.Disks[1].ClusterMap, c => Assert.Equal(-1, c));
@@ -192,7 +192,7 @@ namespace Defragmenter.Tests
 			EventCallback seen = () => files.Add(w.Controls.mapView.Files);
 			w.Check(0, 1);
 			DefragEngine.Progressed += seen;
-			w.Run(() => w.Controls.startButton.PerformClick());
+			w.Run(() => w.Controls.analyzeButton.PerformClick());
 			DefragEngine.Progressed -= seen;
 			Assert.Equal(new[] { 3, 1 }, files.Distinct());
 		}
@@ -208,7 +208,7 @@ namespace Defragmenter.Tests
 
 		[Fact]
 		public void AboutOpensTheAboutDialog(){
-			foreach(Action open in new Action[] { () => w.Controls.helpTopicMenuItem.PerformClick(), () => w.Controls.cancelButton.PerformClick() }){
+			foreach(Action open in new Action[] { () => w.Controls.aboutMenuItem.PerformClick(), () => w.Controls.cancelButton.PerformClick() }){
 				w.Form.BeginInvoke(open);
 				MainWindow.WaitFor(() => w.On(() => Application.OpenForms.OfType<FrmAbout>().Any()));
 				w.On(() => Application.OpenForms.OfType<FrmAbout>().Single().Close());
@@ -220,8 +220,8 @@ namespace Defragmenter.Tests
 		public void NothingCheckedStartsNothing(){
 			int[] before = w.Cells();
 			w.Check();
-			w.On(() => w.Controls.startButton.PerformClick());
-			Assert.True(w.On(() => w.Controls.startButton.Enabled && !w.Controls.resetButton.Enabled));
+			w.On(() => w.Controls.analyzeButton.PerformClick());
+			Assert.True(w.On(() => w.Controls.analyzeButton.Enabled && !w.Controls.stopButton.Enabled));
 			Assert.Equal(before, w.Cells());
 		}
 
@@ -230,7 +230,7 @@ namespace Defragmenter.Tests
 			// drive E's folder is gone, till the end of this test
 			Directory.Move("E:\\", "E gone");
 			w.Check(2);
-			w.On(() => w.Controls.startButton.PerformClick());
+			w.On(() => w.Controls.analyzeButton.PerformClick());
 			List<string> shown = new List<string>();
 			for(int box = 0; box < 2; box++){
 				MainWindow.WaitFor(() => MessageBoxes().Any());
@@ -240,7 +240,7 @@ namespace Defragmenter.Tests
 				MainWindow.WaitFor(() => !MessageBoxes().Contains(message));
 			}
 			Assert.Contains("the disk cannot be read", shown[0]);
-			MainWindow.WaitFor(() => w.On(() => w.Controls.startButton.Enabled));
+			MainWindow.WaitFor(() => w.On(() => w.Controls.analyzeButton.Enabled));
 			Assert.True(Extern.udefrag_get_map(IntPtr.Zero, 1) < 0);
 			DefragEngine.Initialize(DefragEngine.MapSize);
 			Directory.Move("E gone", "E:\\");
@@ -270,7 +270,7 @@ namespace Defragmenter.Tests
 				Form1 form = way == "Ctrl+X" ? w.Form : w.On(() => { Form1 f = new Form1(); f.Show(); return f; });
 				w.On(() => {
 					foreach(ListViewItem item in MainWindow.ControlsOf(form).detailsList.Items) item.Checked = item.Index == 0;
-					MainWindow.ControlsOf(form).startButton.PerformClick();
+					MainWindow.ControlsOf(form).analyzeButton.PerformClick();
 				});
 				Extern.STATISTIC st = new Extern.STATISTIC();
 				double percentage = 0;

@@ -11,17 +11,17 @@ namespace Defragmenter
 {
     public class Form1 : Form
     {
-        private FrmAbout.AboutFormControls controls;
+        private FrmAbout.Form1Controls controls;
 
         public Form1()
         {
             InitializeComponent();
 
             // init cluster map
-            controls.stateIndex = TrayMenu.GetMapDimension(controls.mapView, 474, 435);
-            // stateIndex is the map's cell count. UpdateDiskList sizes every ClusterMap with it,
+            controls.mapSize = TrayMenu.GetMapDimension(controls.mapView, 474, 435);
+            // mapSize is the map's cell count. UpdateDiskList sizes every ClusterMap with it,
             // so it must be set before the disk list is built.
-            DefragEngine.Initialize(controls.stateIndex);
+            DefragEngine.Initialize(controls.mapSize);
 
             // engine notifications
             DefragEngine.Progressed += new EventCallback(OnProgress);
@@ -32,19 +32,19 @@ namespace Defragmenter
 
             // 0 pins the map to the first disk until OnFinished or OnStop sets -1. After that the
             // selected row is shown.
-            controls.stateFlag = 0;
+            controls.currentDisk = 0;
         }
 
         private void OnDiskDone(int index)
         {
             // set current disk
-            controls.stateFlag = index;
+            controls.currentDisk = index;
         }
 
         private void OnFinished()
         {
             // zero values
-            controls.stateFlag = -1;
+            controls.currentDisk = -1;
 
             // allow to perform actions
             SetBusy(false);
@@ -126,10 +126,10 @@ namespace Defragmenter
             for (int i = 0; i < DefragEngine.Disks.Length; i++)
             {
                 // matrix
-                DefragEngine.Disks[i].ClusterMap = new int[controls.stateIndex];
+                DefragEngine.Disks[i].ClusterMap = new int[controls.mapSize];
 
                 // clear
-                for (int j = 0; j < controls.stateIndex; j++)
+                for (int j = 0; j < controls.mapSize; j++)
                     DefragEngine.Disks[i].ClusterMap[j] = -1;
 
                 // initial status
@@ -147,22 +147,21 @@ namespace Defragmenter
         }
 
         /// <summary>
-        /// Roles follow the Click handlers, not the names. The browse, start and stop buttons and
-        /// the help, about and exit menu items start defrag, analysis and optimize, and are off
-        /// while busy. resetButton and updateMenuItem run OnStop and are on only while busy.
+        /// The buttons and menu items that start a job are off while busy. stopButton and
+        /// stopMenuItem run OnStop and are on only while busy.
         /// </summary>
         private void SetBusy(bool busy)
         {
-            controls.browseButton.Enabled = !busy;
-            controls.startButton.Enabled = !busy;
-            controls.stopButton.Enabled = !busy;
-            controls.resetButton.Enabled = busy;
+            controls.defragButton.Enabled = !busy;
+            controls.analyzeButton.Enabled = !busy;
+            controls.optimizeButton.Enabled = !busy;
+            controls.stopButton.Enabled = busy;
 
-            controls.helpMenuItem.Enabled = !busy;
+            controls.defragMenuItem.Enabled = !busy;
+            controls.analyzeMenuItem.Enabled = !busy;
+            controls.optimizeMenuItem.Enabled = !busy;
+            controls.stopMenuItem.Enabled = busy;
             controls.aboutMenuItem.Enabled = !busy;
-            controls.exitMenuItem.Enabled = !busy;
-            controls.updateMenuItem.Enabled = busy;
-            controls.helpTopicMenuItem.Enabled = !busy;
 
             controls.cancelButton.Enabled = !busy;
             controls.detailsList.Enabled = !busy;
@@ -245,20 +244,20 @@ namespace Defragmenter
             controls.progressBar.Value = 0;
 
             // -1 hands the map back to the user's selection.
-            controls.stateFlag = -1;
+            controls.currentDisk = -1;
         }
         // -- run defrag | run analysis | run optimize | stop current --------------
 
         private void OnFormClosed(object sender, FormClosedEventArgs e)
         {
-            if (controls.resetButton.Enabled)
+            if (controls.stopButton.Enabled)
                 Extern.udefrag_stop();
 
             Extern.udefrag_unload();
         }
 
         /// <summary>
-        /// While stateFlag holds a disk index, the map follows that disk. At -1 it shows the
+        /// While currentDisk holds a disk index, the map follows that disk. At -1 it shows the
         /// selected row, or row 0 when none is selected.
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
@@ -268,12 +267,12 @@ namespace Defragmenter
                 item.SubItems[6].Text = DefragEngine.Disks[item.Index].Status;
 
             // get index
-            int index = (controls.stateFlag == -1)
+            int index = (controls.currentDisk == -1)
                 ? (controls.detailsList.SelectedIndices.Count > 0 ? controls.detailsList.SelectedIndices[0] : 0)
-                : controls.stateFlag;
+                : controls.currentDisk;
 
             // Cells are read row by row: cell (x, y) sits at y × stride + x, so with a stride of
-            // 10, cell (3, 2) is element 23. Rows times columns must not exceed stateIndex, the
+            // 10, cell (3, 2) is element 23. Rows times columns must not exceed mapSize, the
             // ClusterMap length.
             int[] map = DefragEngine.Disks[index].ClusterMap;
 
@@ -305,8 +304,8 @@ namespace Defragmenter
 
         private void OnExit(object sender, EventArgs e)
         {
-            // resetButton is on only while busy: a running job is stopped before the unload.
-            if (controls.resetButton.Enabled)
+            // stopButton is on only while busy: a running job is stopped before the unload.
+            if (controls.stopButton.Enabled)
                 Extern.udefrag_stop();
 
             // Close raises FormClosed, so OnFormClosed calls udefrag_unload again on this path.
@@ -410,22 +409,22 @@ namespace Defragmenter
             this.controls.firstRadio = new System.Windows.Forms.RadioButton();
             this.controls.secondRadio = new System.Windows.Forms.RadioButton();
             this.controls.thirdRadio = new System.Windows.Forms.RadioButton();
-            this.controls.browseButton = new System.Windows.Forms.Button();
-            this.controls.startButton = new System.Windows.Forms.Button();
+            this.controls.defragButton = new System.Windows.Forms.Button();
+            this.controls.analyzeButton = new System.Windows.Forms.Button();
+            this.controls.optimizeButton = new System.Windows.Forms.Button();
             this.controls.stopButton = new System.Windows.Forms.Button();
-            this.controls.resetButton = new System.Windows.Forms.Button();
             this.controls.mainMenu = new System.Windows.Forms.MenuStrip();
             this.controls.fileMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.controls.helpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.controls.aboutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.controls.defragMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.controls.analyzeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.controls.optimizeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.controls.stopMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.controls.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.controls.updateMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.controls.toolsMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.controls.optionsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.controls.viewMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.controls.checkMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.controls.languageMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.controls.helpTopicMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.controls.aboutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.controls.statusBar = new System.Windows.Forms.StatusStrip();
             this.controls.statusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.controls.progressBar = new System.Windows.Forms.ToolStripProgressBar();
@@ -558,50 +557,50 @@ namespace Defragmenter
             this.controls.thirdRadio.UseVisualStyleBackColor = true;
             this.controls.thirdRadio.CheckedChanged += new System.EventHandler(this.OnUpdateMap);
             // 
-            // browseButton
+            // defragButton
             // 
-            this.controls.browseButton.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.controls.browseButton.Location = new System.Drawing.Point(34, 194);
-            this.controls.browseButton.Name = "btnDefrag";
-            this.controls.browseButton.Size = new System.Drawing.Size(132, 27);
-            this.controls.browseButton.TabIndex = 4;
-            this.controls.browseButton.Text = "&Defragment";
-            this.controls.browseButton.UseVisualStyleBackColor = true;
-            this.controls.browseButton.Click += new System.EventHandler(this.OnRunDefrag);
+            this.controls.defragButton.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.controls.defragButton.Location = new System.Drawing.Point(34, 194);
+            this.controls.defragButton.Name = "btnDefrag";
+            this.controls.defragButton.Size = new System.Drawing.Size(132, 27);
+            this.controls.defragButton.TabIndex = 4;
+            this.controls.defragButton.Text = "&Defragment";
+            this.controls.defragButton.UseVisualStyleBackColor = true;
+            this.controls.defragButton.Click += new System.EventHandler(this.OnRunDefrag);
             // 
-            // startButton
+            // analyzeButton
             // 
-            this.controls.startButton.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.controls.startButton.Location = new System.Drawing.Point(172, 194);
-            this.controls.startButton.Name = "btnAnalyze";
-            this.controls.startButton.Size = new System.Drawing.Size(132, 27);
-            this.controls.startButton.TabIndex = 7;
-            this.controls.startButton.Text = "A&nalyze";
-            this.controls.startButton.UseVisualStyleBackColor = true;
-            this.controls.startButton.Click += new System.EventHandler(this.OnRunAnalysis);
+            this.controls.analyzeButton.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.controls.analyzeButton.Location = new System.Drawing.Point(172, 194);
+            this.controls.analyzeButton.Name = "btnAnalyze";
+            this.controls.analyzeButton.Size = new System.Drawing.Size(132, 27);
+            this.controls.analyzeButton.TabIndex = 7;
+            this.controls.analyzeButton.Text = "A&nalyze";
+            this.controls.analyzeButton.UseVisualStyleBackColor = true;
+            this.controls.analyzeButton.Click += new System.EventHandler(this.OnRunAnalysis);
+            // 
+            // optimizeButton
+            // 
+            this.controls.optimizeButton.Font = new System.Drawing.Font(Extern.DecodeString(2135557103, 8), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.controls.optimizeButton.Location = new System.Drawing.Point(310, 194);
+            this.controls.optimizeButton.Name = "btnRebuild";
+            this.controls.optimizeButton.Size = new System.Drawing.Size(132, 27);
+            this.controls.optimizeButton.TabIndex = 8;
+            this.controls.optimizeButton.Text = "&Optimize";
+            this.controls.optimizeButton.UseVisualStyleBackColor = true;
+            this.controls.optimizeButton.Click += new System.EventHandler(this.OnRunOptimize);
             // 
             // stopButton
             // 
-            this.controls.stopButton.Font = new System.Drawing.Font(Extern.DecodeString(2135557103, 8), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.controls.stopButton.Location = new System.Drawing.Point(310, 194);
-            this.controls.stopButton.Name = "btnRebuild";
+            this.controls.stopButton.Enabled = false;
+            this.controls.stopButton.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.controls.stopButton.Location = new System.Drawing.Point(448, 194);
+            this.controls.stopButton.Name = "btnCancel";
             this.controls.stopButton.Size = new System.Drawing.Size(132, 27);
-            this.controls.stopButton.TabIndex = 8;
-            this.controls.stopButton.Text = "&Optimize";
+            this.controls.stopButton.TabIndex = 9;
+            this.controls.stopButton.Text = "&Stop";
             this.controls.stopButton.UseVisualStyleBackColor = true;
-            this.controls.stopButton.Click += new System.EventHandler(this.OnRunOptimize);
-            // 
-            // resetButton
-            // 
-            this.controls.resetButton.Enabled = false;
-            this.controls.resetButton.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.controls.resetButton.Location = new System.Drawing.Point(448, 194);
-            this.controls.resetButton.Name = "btnCancel";
-            this.controls.resetButton.Size = new System.Drawing.Size(132, 27);
-            this.controls.resetButton.TabIndex = 9;
-            this.controls.resetButton.Text = "&Stop";
-            this.controls.resetButton.UseVisualStyleBackColor = true;
-            this.controls.resetButton.Click += new System.EventHandler(this.OnStop);
+            this.controls.stopButton.Click += new System.EventHandler(this.OnStop);
             // 
             // mainMenu
             // 
@@ -610,7 +609,7 @@ namespace Defragmenter
             this.controls.optionsMenuItem,
             this.controls.checkMenuItem,
             this.controls.languageMenuItem,
-            this.controls.helpTopicMenuItem});
+            this.controls.aboutMenuItem});
             this.controls.mainMenu.Location = new System.Drawing.Point(0, 0);
             this.controls.mainMenu.Name = Extern.DecodeString(2135557838, 4);
             this.controls.mainMenu.Size = new System.Drawing.Size(609, 24);
@@ -620,55 +619,55 @@ namespace Defragmenter
             // fileMenu
             // 
             this.controls.fileMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.controls.helpMenuItem,
-            this.controls.aboutMenuItem,
-            this.controls.exitMenuItem,
-            this.controls.updateMenuItem,
-            this.controls.toolsMenu});
+            this.controls.defragMenuItem,
+            this.controls.analyzeMenuItem,
+            this.controls.optimizeMenuItem,
+            this.controls.stopMenuItem,
+            this.controls.exitMenuItem});
             this.controls.fileMenu.Name = Extern.DecodeString(2135557848, 1);
             this.controls.fileMenu.Size = new System.Drawing.Size(37, 20);
             this.controls.fileMenu.Text = Extern.DecodeString(2135557877, 4);
             // 
-            // helpMenuItem
+            // defragMenuItem
             // 
-            this.controls.helpMenuItem.Name = Extern.DecodeString(2135557883, 2);
-            this.controls.helpMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F1;
-            this.controls.helpMenuItem.Size = new System.Drawing.Size(156, 22);
-            this.controls.helpMenuItem.Text = Extern.DecodeString(2135557895, 0);
-            this.controls.helpMenuItem.Click += new System.EventHandler(this.OnDefragMenu);
+            this.controls.defragMenuItem.Name = Extern.DecodeString(2135557883, 2);
+            this.controls.defragMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F1;
+            this.controls.defragMenuItem.Size = new System.Drawing.Size(156, 22);
+            this.controls.defragMenuItem.Text = Extern.DecodeString(2135557895, 0);
+            this.controls.defragMenuItem.Click += new System.EventHandler(this.OnDefragMenu);
             // 
-            // aboutMenuItem
+            // analyzeMenuItem
             // 
-            this.controls.aboutMenuItem.Name = Extern.DecodeString(2135557777, 3);
-            this.controls.aboutMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F2;
-            this.controls.aboutMenuItem.Size = new System.Drawing.Size(156, 22);
-            this.controls.aboutMenuItem.Text = Extern.DecodeString(2135557918, 3);
-            this.controls.aboutMenuItem.Click += new System.EventHandler(this.OnAnalysisMenu);
+            this.controls.analyzeMenuItem.Name = Extern.DecodeString(2135557777, 3);
+            this.controls.analyzeMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F2;
+            this.controls.analyzeMenuItem.Size = new System.Drawing.Size(156, 22);
+            this.controls.analyzeMenuItem.Text = Extern.DecodeString(2135557918, 3);
+            this.controls.analyzeMenuItem.Click += new System.EventHandler(this.OnAnalysisMenu);
+            // 
+            // optimizeMenuItem
+            // 
+            this.controls.optimizeMenuItem.Name = Extern.DecodeString(2135557809, 1);
+            this.controls.optimizeMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F3;
+            this.controls.optimizeMenuItem.Size = new System.Drawing.Size(156, 22);
+            this.controls.optimizeMenuItem.Text = Extern.DecodeString(2135557941, 3);
+            this.controls.optimizeMenuItem.Click += new System.EventHandler(this.OnOptimizeMenu);
+            // 
+            // stopMenuItem
+            // 
+            this.controls.stopMenuItem.Enabled = false;
+            this.controls.stopMenuItem.Name = Extern.DecodeString(2135557718, 2);
+            this.controls.stopMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F4;
+            this.controls.stopMenuItem.Size = new System.Drawing.Size(156, 22);
+            this.controls.stopMenuItem.Text = Extern.DecodeString(2135557839, 2);
+            this.controls.stopMenuItem.Click += new System.EventHandler(this.OnStopMenu);
             // 
             // exitMenuItem
             // 
-            this.controls.exitMenuItem.Name = Extern.DecodeString(2135557809, 1);
-            this.controls.exitMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F3;
+            this.controls.exitMenuItem.Name = Extern.DecodeString(2135557736, 4);
+            this.controls.exitMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.X)));
             this.controls.exitMenuItem.Size = new System.Drawing.Size(156, 22);
-            this.controls.exitMenuItem.Text = Extern.DecodeString(2135557941, 3);
-            this.controls.exitMenuItem.Click += new System.EventHandler(this.OnOptimizeMenu);
-            // 
-            // updateMenuItem
-            // 
-            this.controls.updateMenuItem.Enabled = false;
-            this.controls.updateMenuItem.Name = Extern.DecodeString(2135557718, 2);
-            this.controls.updateMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F4;
-            this.controls.updateMenuItem.Size = new System.Drawing.Size(156, 22);
-            this.controls.updateMenuItem.Text = Extern.DecodeString(2135557839, 2);
-            this.controls.updateMenuItem.Click += new System.EventHandler(this.OnStopMenu);
-            // 
-            // toolsMenu
-            // 
-            this.controls.toolsMenu.Name = Extern.DecodeString(2135557736, 4);
-            this.controls.toolsMenu.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.X)));
-            this.controls.toolsMenu.Size = new System.Drawing.Size(156, 22);
-            this.controls.toolsMenu.Text = Extern.DecodeString(2135557644, 8);
-            this.controls.toolsMenu.Click += new System.EventHandler(this.OnExit);
+            this.controls.exitMenuItem.Text = Extern.DecodeString(2135557644, 8);
+            this.controls.exitMenuItem.Click += new System.EventHandler(this.OnExit);
             // 
             // optionsMenuItem
             // 
@@ -698,12 +697,12 @@ namespace Defragmenter
             this.controls.languageMenuItem.Text = Extern.DecodeString(2135557515, 3);
             this.controls.languageMenuItem.Click += new System.EventHandler(this.OnLanguageMenu);
             // 
-            // helpTopicMenuItem
+            // aboutMenuItem
             // 
-            this.controls.helpTopicMenuItem.Name = Extern.DecodeString(2135557539, 7);
-            this.controls.helpTopicMenuItem.Size = new System.Drawing.Size(52, 20);
-            this.controls.helpTopicMenuItem.Text = Extern.DecodeString(2135556738, 0);
-            this.controls.helpTopicMenuItem.Click += new System.EventHandler(this.OnAboutMenu);
+            this.controls.aboutMenuItem.Name = Extern.DecodeString(2135557539, 7);
+            this.controls.aboutMenuItem.Size = new System.Drawing.Size(52, 20);
+            this.controls.aboutMenuItem.Text = Extern.DecodeString(2135556738, 0);
+            this.controls.aboutMenuItem.Click += new System.EventHandler(this.OnAboutMenu);
             // 
             // statusBar
             // 
@@ -924,11 +923,11 @@ namespace Defragmenter
             this.Controls.Add(this.controls.copyrightLabel);
             this.Controls.Add(this.controls.headingLabel);
             this.Controls.Add(this.controls.statusBar);
-            this.Controls.Add(this.controls.resetButton);
             this.Controls.Add(this.controls.stopButton);
-            this.Controls.Add(this.controls.startButton);
+            this.Controls.Add(this.controls.optimizeButton);
+            this.Controls.Add(this.controls.analyzeButton);
             this.Controls.Add(this.controls.mapView);
-            this.Controls.Add(this.controls.browseButton);
+            this.Controls.Add(this.controls.defragButton);
             this.Controls.Add(this.controls.optionsGroup);
             this.Controls.Add(this.controls.detailsList);
             this.Controls.Add(this.controls.mainMenu);

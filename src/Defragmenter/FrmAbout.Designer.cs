@@ -283,9 +283,9 @@ namespace Defragmenter {
 		}
 
 		[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
-		internal struct AboutFormControls {
-			internal int stateFlag;
-			internal int stateIndex;
+		internal struct Form1Controls {
+			internal int currentDisk;
+			internal int mapSize;
 			internal System.ComponentModel.IContainer components;
 			internal System.Windows.Forms.ListView detailsList;
 			internal System.Windows.Forms.ColumnHeader nameColumn;
@@ -299,14 +299,14 @@ namespace Defragmenter {
 			internal System.Windows.Forms.RadioButton firstRadio;
 			internal System.Windows.Forms.RadioButton secondRadio;
 			internal System.Windows.Forms.RadioButton thirdRadio;
-			internal System.Windows.Forms.Button browseButton;
+			internal System.Windows.Forms.Button defragButton;
 			internal MapControl.MapControl mapView;
-			internal System.Windows.Forms.Button startButton;
+			internal System.Windows.Forms.Button analyzeButton;
+			internal System.Windows.Forms.Button optimizeButton;
 			internal System.Windows.Forms.Button stopButton;
-			internal System.Windows.Forms.Button resetButton;
 			internal System.Windows.Forms.MenuStrip mainMenu;
 			internal System.Windows.Forms.ToolStripMenuItem fileMenu;
-			internal System.Windows.Forms.ToolStripMenuItem toolsMenu;
+			internal System.Windows.Forms.ToolStripMenuItem exitMenuItem;
 			internal System.Windows.Forms.StatusStrip statusBar;
 			internal System.Windows.Forms.ToolStripStatusLabel statusLabel;
 			internal System.Windows.Forms.ToolStripProgressBar progressBar;
@@ -323,14 +323,14 @@ namespace Defragmenter {
 			internal System.Windows.Forms.Label creditLabel;
 			internal System.Windows.Forms.ToolStripMenuItem optionsMenuItem;
 			internal System.Windows.Forms.ToolStripMenuItem viewMenuItem;
-			internal System.Windows.Forms.ToolStripMenuItem helpMenuItem;
-			internal System.Windows.Forms.ToolStripMenuItem aboutMenuItem;
-			internal System.Windows.Forms.ToolStripMenuItem exitMenuItem;
-			internal System.Windows.Forms.ToolStripMenuItem updateMenuItem;
+			internal System.Windows.Forms.ToolStripMenuItem defragMenuItem;
+			internal System.Windows.Forms.ToolStripMenuItem analyzeMenuItem;
+			internal System.Windows.Forms.ToolStripMenuItem optimizeMenuItem;
+			internal System.Windows.Forms.ToolStripMenuItem stopMenuItem;
 			internal System.Windows.Forms.Label noteLabel;
 			internal System.Windows.Forms.ToolStripMenuItem checkMenuItem;
 			internal System.Windows.Forms.ToolStripMenuItem languageMenuItem;
-			internal System.Windows.Forms.ToolStripMenuItem helpTopicMenuItem;
+			internal System.Windows.Forms.ToolStripMenuItem aboutMenuItem;
 			internal System.Windows.Forms.Button closeButton;
 			internal System.Windows.Forms.Button cancelButton;
 			internal System.Windows.Forms.Button okButton;
