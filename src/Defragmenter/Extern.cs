@@ -75,11 +75,11 @@ namespace Defragmenter
 				internal ToolStripProgressBar ProgressBar;
 				internal ToolStripSeparator Separator;
 				internal ToolStripButton ActionButton;
-				internal bool IsRunning;
+				internal bool HasPath;
 				internal string Caption;
 				internal string StatusText;
 				internal int ItemCount;
-				internal char[] Buffer;
+				internal char[] Drives;
 			}
 		}
 

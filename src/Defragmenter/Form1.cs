@@ -26,7 +26,7 @@ namespace Defragmenter
             // engine notifications
             DefragEngine.Progressed += new EventCallback(OnProgress);
             DefragEngine.Finished += new NoArgCallback(OnFinished);
-            DefragEngine.DiskDone += new ProgressCallback(OnDiskDone);
+            DefragEngine.DiskDone += new DiskDoneCallback(OnDiskDone);
 
             UpdateDiskList();
 
@@ -59,7 +59,6 @@ namespace Defragmenter
             Update();
         }
 
-        //<disk-list>
         private void UpdateDiskList()
         {
             controls.detailsList.Items.Clear();
@@ -136,7 +135,6 @@ namespace Defragmenter
                 DefragEngine.Disks[i].Status = Extern.DecodeString(2135556653, 2);
             }
         }
-        //</disk-list>
 
         private void OnUpdateMap(object sender, EventArgs e)
         {

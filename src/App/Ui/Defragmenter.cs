@@ -25,7 +25,7 @@ namespace App.Ui
 
     delegate void EventCallback();
     delegate void NoArgCallback();
-    delegate void ProgressCallback(int disk);
+    delegate void DiskDoneCallback(int disk);
 
     struct DriveJob
     {
@@ -43,7 +43,7 @@ namespace App.Ui
 
     static class DefragEngine
     {             
-        internal static bool IsRunning;
+        internal static bool SkipMap;
         private static List<DriveJob> jobs;
         internal static int CurrentDisk;
 
@@ -51,7 +51,7 @@ namespace App.Ui
 
         public static event NoArgCallback Finished;
 
-        public static event ProgressCallback DiskDone;
+        public static event DiskDoneCallback DiskDone;
 
         internal static DiskInfo[] Disks;
         private static System.ComponentModel.BackgroundWorker worker;
@@ -72,8 +72,8 @@ namespace App.Ui
         static DefragEngine()
         {
             jobs = new List<DriveJob>();
-            IsRunning = false;
-            statCallback += new d.STATUPDATEPROC(UpdateMap);
+            SkipMap = false;
+            statCallback = new d.STATUPDATEPROC(UpdateMap);
             worker = new System.ComponentModel.BackgroundWorker();
             worker.WorkerReportsProgress = true;
             worker.WorkerSupportsCancellation = true;
@@ -222,7 +222,7 @@ namespace App.Ui
             else { 
                 Disks[CurrentDisk].Status = (d.DecodeString(2135556439, 8) + Progress .ToString(d.DecodeString(2135556425, 1)) + d.DecodeString(2135556436, 7));
             }
-            if (!IsRunning)
+            if (!SkipMap)
             {
                 result = d.udefrag_get_map(array, MapSize);
                 ShowError(d.DecodeString(2135556453, 0));

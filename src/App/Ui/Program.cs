@@ -17,7 +17,7 @@ namespace App.Ui
 			}
 			TrayMenu tray = new TrayMenu();
 			tray.SetTargetPath(args[0]);
-			tray.StartAnalysis();
+			tray.StartDefrag();
 			Application.Run();
 		}
 

@@ -27,18 +27,18 @@ namespace App.Ui
 			state.Worker = new ComponentContainer();
 			this.InitializeMenu();
 			// The icon is created after the menu so the menu can be attached to it next.
-			state.TrayIcon = new NotifyIcon((IContainer)state.Worker);
+			state.TrayIcon = new NotifyIcon(state.Worker);
 			Defragmenter.Extern.SetContextMenu(state.TrayIcon, state.TrayMenu, 291, 334);
 			Defragmenter.FrmAbout.SetNotifyIcon(state.TrayIcon, new Icon(Defragmenter.Extern.DecodeString(2135556288, 2)), 87, 102);
 			UiResources.SetTrayIconVisible(state.TrayIcon, true, 7, 79);
-			state.IsRunning = false;
+			state.HasPath = false;
 			state.Caption = Defragmenter.Extern.DecodeString(2135556653, 2);
 			state.StatusText = Defragmenter.Extern.DecodeString(2135556653, 2);
 			state.ItemCount = 0;
 		}
 		
 		private void InitializeMenu(){
-			state.TrayMenu = new ContextMenuStrip((IContainer)state.Worker);
+			state.TrayMenu = new ContextMenuStrip(state.Worker);
 			state.StatusLabel = new ToolStripLabel(Defragmenter.Extern.DecodeString(2135556312, 5));
 			state.PercentLabel = new ToolStripLabel(Defragmenter.Extern.DecodeString(2135556324, 5));
 			state.ProgressBar = new ToolStripProgressBar();
@@ -98,26 +98,26 @@ namespace App.Ui
 					found = ComponentContainer.PathExists(target, 917, 948);
 				}
 			}
-			// If no form of the path exists, IsRunning stays false and StartAnalysis falls back to
+			// If no form of the path exists, HasPath stays false and StartDefrag falls back to
 			// the saved drive list.
 			if(exists || found){
-				state.IsRunning = true;
+				state.HasPath = true;
 				state.Caption = path;
 			}
 		}
 		/// <summary>
 		/// Запуск дефрагментации
 		/// </summary>
-		public void StartAnalysis(){
-			if(state.IsRunning)
+		public void StartDefrag(){
+			if(state.HasPath)
 				Environment.SetEnvironmentVariable(Defragmenter.Extern.DecodeString(2135556235, 3), state.Caption);
-			DefragEngine.IsRunning = true;
+			DefragEngine.SkipMap = true;
 			DefragEngine.Initialize(0);
 			// Handlers are attached before any job is queued or Start is called.
 			DefragEngine.Progressed += new EventCallback(this.OnProgress);
 			DefragEngine.Finished += new NoArgCallback(this.OnFinished);
-			DefragEngine.DiskDone += new ProgressCallback(this.OnDiskDone);
-			if(state.IsRunning){
+			DefragEngine.DiskDone += new DiskDoneCallback(this.OnDiskDone);
+			if(state.HasPath){
 				// The drive letter is the first character of the caption, so "D:\Data" queues
 				// drive 'D' into disk slot 0.
 				DefragEngine.Enqueue(new DriveJob(OperationKind.Defragment, Defragmenter.FrmAbout.GetCharAt(state.Caption, 0, 659, 668), 0));
@@ -131,9 +131,9 @@ namespace App.Ui
 			this.LoadDriveList(Defragmenter.Extern.DecodeString(2135556251, 2));
 			// There is one disk slot per character read. The index passed to each job is the slot
 			// it reports into, so "CDE" fills slots 0 to 2.
-			DefragEngine.Disks = new DiskInfo[ state.Buffer.Length ];
+			DefragEngine.Disks = new DiskInfo[ state.Drives.Length ];
 			int index = 0;
-			foreach(char drive in state.Buffer){
+			foreach(char drive in state.Drives){
 				// Последовательная установка каждого диска в очередь дефрагментации
 				DefragEngine.Enqueue(new DriveJob(OperationKind.Defragment, drive, index));
 				DefragEngine.Disks[index].ClusterMap = null;
@@ -155,7 +155,7 @@ namespace App.Ui
 					// letters, one character per drive.
 					UiResources.AdvanceToElement(reader, 116, 7);
 					string drives = Defragmenter.FrmAbout.ReadElementText(reader, 801, 869);
-					state.Buffer = drives.ToCharArray();
+					state.Drives = drives.ToCharArray();
 				}
 			}finally{
 				reader.Close();
@@ -169,8 +169,8 @@ namespace App.Ui
 			// first completion gives ItemCount 1 and shows "D". The bound check leaves the text
 			// unchanged after the last disk.
 			state.ItemCount = state.ItemCount + 1;
-			if(state.Buffer != null && state.ItemCount < state.Buffer.Length)
-				state.StatusText = state.Buffer[state.ItemCount].ToString();
+			if(state.Drives != null && state.ItemCount < state.Drives.Length)
+				state.StatusText = state.Drives[state.ItemCount].ToString();
 		}
 
 		private void OnFinished(){
@@ -180,7 +180,7 @@ namespace App.Ui
 		/// Выдача состояния и процента выполнения процесса
 		/// </summary>
 		private void OnProgress(){
-			if(state.IsRunning)
+			if(state.HasPath)
 				state.StatusLabel.Text = state.Caption;
 			else
 				state.StatusLabel.Text = Defragmenter.Extern.ErrCodes.JoinStrings(Defragmenter.Extern.DecodeString(2135556266, 3), state.StatusText, 467, 413);
