@@ -93,7 +93,7 @@ namespace Defragmenter.Tests
 		}
 
 		internal int[] Cells(){
-			return On(() => Enumerable.Range(0, 14).SelectMany(y => Enumerable.Range(0, 74).Select(x => Controls.mapView[x, y])).ToArray());
+			return On(() => Enumerable.Range(0, Controls.mapView.ClusterRows).SelectMany(y => Enumerable.Range(0, Controls.mapView.ClusterColumns).Select(x => Controls.mapView[x, y])).ToArray());
 		}
 
 		public void Dispose(){
@@ -208,7 +208,7 @@ namespace Defragmenter.Tests
 
 		[Fact]
 		public void AboutOpensTheAboutDialog(){
-			foreach(Action open in new Action[] { () => w.Controls.aboutMenuItem.PerformClick(), () => w.Controls.cancelButton.PerformClick() }){
+			foreach(Action open in new Action[] { () => w.Controls.aboutMenuItem.PerformClick(), () => w.Controls.aboutButton.PerformClick() }){
 				w.Form.BeginInvoke(open);
 				MainWindow.WaitFor(() => w.On(() => Application.OpenForms.OfType<FrmAbout>().Any()));
 				w.On(() => Application.OpenForms.OfType<FrmAbout>().Single().Close());

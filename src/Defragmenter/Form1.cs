@@ -161,7 +161,7 @@ namespace Defragmenter
             controls.stopMenuItem.Enabled = busy;
             controls.aboutMenuItem.Enabled = !busy;
 
-            controls.cancelButton.Enabled = !busy;
+            controls.aboutButton.Enabled = !busy;
             controls.detailsList.Enabled = !busy;
         }
 
@@ -439,7 +439,7 @@ namespace Defragmenter
             this.controls.creditLabel = new System.Windows.Forms.Label();
             this.controls.noteLabel = new System.Windows.Forms.Label();
             this.controls.closeButton = new System.Windows.Forms.Button();
-            this.controls.cancelButton = new System.Windows.Forms.Button();
+            this.controls.aboutButton = new System.Windows.Forms.Button();
             this.controls.okButton = new System.Windows.Forms.Button();
             this.controls.donateButton = new System.Windows.Forms.Button();
             this.controls.mapView = new MapControl.MapControl();
@@ -837,15 +837,15 @@ namespace Defragmenter
             this.controls.closeButton.UseVisualStyleBackColor = true;
             this.controls.closeButton.Click += new System.EventHandler(this.OnCloseClick);
             // 
-            // cancelButton
+            // aboutButton
             // 
-            this.controls.cancelButton.Location = new System.Drawing.Point(310, 397);
-            this.controls.cancelButton.Name = Extern.DecodeString(2135557325, 7);
-            this.controls.cancelButton.Size = new System.Drawing.Size(132, 27);
-            this.controls.cancelButton.TabIndex = 37;
-            this.controls.cancelButton.Text = Extern.DecodeString(2135556743, 5);
-            this.controls.cancelButton.UseVisualStyleBackColor = true;
-            this.controls.cancelButton.Click += new System.EventHandler(this.OnAboutClick);
+            this.controls.aboutButton.Location = new System.Drawing.Point(310, 397);
+            this.controls.aboutButton.Name = Extern.DecodeString(2135557325, 7);
+            this.controls.aboutButton.Size = new System.Drawing.Size(132, 27);
+            this.controls.aboutButton.TabIndex = 37;
+            this.controls.aboutButton.Text = Extern.DecodeString(2135556743, 5);
+            this.controls.aboutButton.UseVisualStyleBackColor = true;
+            this.controls.aboutButton.Click += new System.EventHandler(this.OnAboutClick);
             // 
             // okButton
             // 
@@ -905,7 +905,7 @@ namespace Defragmenter
             this.BackColor = System.Drawing.SystemColors.Control;
             this.ClientSize = new System.Drawing.Size(609, 455);
             this.Controls.Add(this.controls.closeButton);
-            this.Controls.Add(this.controls.cancelButton);
+            this.Controls.Add(this.controls.aboutButton);
             this.Controls.Add(this.controls.okButton);
             this.Controls.Add(this.controls.donateButton);
             this.Controls.Add(this.controls.noteLabel);

@@ -332,7 +332,7 @@ namespace Defragmenter {
 			internal System.Windows.Forms.ToolStripMenuItem languageMenuItem;
 			internal System.Windows.Forms.ToolStripMenuItem aboutMenuItem;
 			internal System.Windows.Forms.Button closeButton;
-			internal System.Windows.Forms.Button cancelButton;
+			internal System.Windows.Forms.Button aboutButton;
 			internal System.Windows.Forms.Button okButton;
 			internal System.Windows.Forms.Button donateButton;
 		}
