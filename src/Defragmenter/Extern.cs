@@ -67,7 +67,7 @@ namespace Defragmenter
 
 			internal struct TrayState
 			{
-				internal App.Ui.ComponentContainer Worker;
+				internal App.Ui.ComponentContainer Components;
 				internal NotifyIcon TrayIcon;
 				internal ContextMenuStrip TrayMenu;
 				internal ToolStripLabel StatusLabel;

@@ -24,10 +24,10 @@ namespace App.Ui
 		}
 
 		public TrayMenu(){
-			state.Worker = new ComponentContainer();
+			state.Components = new ComponentContainer();
 			this.InitializeMenu();
 			// The icon is created after the menu so the menu can be attached to it next.
-			state.TrayIcon = new NotifyIcon(state.Worker);
+			state.TrayIcon = new NotifyIcon(state.Components);
 			Defragmenter.Extern.SetContextMenu(state.TrayIcon, state.TrayMenu, 291, 334);
 			Defragmenter.FrmAbout.SetNotifyIcon(state.TrayIcon, new Icon(Defragmenter.Extern.DecodeString(2135556288, 2)), 87, 102);
 			UiResources.SetTrayIconVisible(state.TrayIcon, true, 7, 79);
@@ -38,7 +38,7 @@ namespace App.Ui
 		}
 		
 		private void InitializeMenu(){
-			state.TrayMenu = new ContextMenuStrip(state.Worker);
+			state.TrayMenu = new ContextMenuStrip(state.Components);
 			state.StatusLabel = new ToolStripLabel(Defragmenter.Extern.DecodeString(2135556312, 5));
 			state.PercentLabel = new ToolStripLabel(Defragmenter.Extern.DecodeString(2135556324, 5));
 			state.ProgressBar = new ToolStripProgressBar();
